@@ -87,7 +87,8 @@ public static class Program
             "shown: " + string.Join(" ", new[] { c.objMenu, c.ShowAppartmensNumber, c.HightLighApartmens, c.FloorPlan }.Where(o => o.activeSelf).Select(o => o.name)),
             "screenshot " + (File.Exists(shot) ? shot : "none"),
         };
-        Console.WriteLine("> " + name + ": " + (now.Except(last).Any() ? string.Join(", ", now.Except(last)) : "no change"));
+        var changed = now.Except(last).ToArray();
+        Console.WriteLine("> " + name + ": " + (changed.Length > 0 ? string.Join(", ", changed) : "no change"));
         last = now;
     }
 }

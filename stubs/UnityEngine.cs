@@ -20,15 +20,15 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Input.keysDown = keysDown;
-            foreach (var behaviour in Live())
+            foreach (var behaviour in Behaviours())
             {
-                if (!behaviour.started)
+                if (behaviour.live && !behaviour.started)
                 {
                     behaviour.started = true;
                     behaviour.Call("Start");
                 }
             }
-            foreach (var behaviour in Live())
+            foreach (var behaviour in Behaviours())
             {
                 if (behaviour.live && behaviour.started)
                     behaviour.Call("Update");
@@ -49,9 +49,9 @@ namespace UnityEngine
                 routines.Add((owner, routine));
         }
 
-        static MonoBehaviour[] Live()
+        static MonoBehaviour[] Behaviours()
         {
-            return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.live).ToArray();
+            return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Sync()
         {
-            foreach (var behaviour in objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray())
+            foreach (var behaviour in Behaviours())
                 behaviour.Sync();
             objects.RemoveAll(o => o.destroyed);
             foreach (var o in objects)
