@@ -97,11 +97,9 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
             Next(next);
 
-
-            previos = Input.mousePosition;
-
         }
 
+        previos = Input.mousePosition;
 
         if (InProcess)
         {

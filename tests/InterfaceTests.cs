@@ -81,7 +81,9 @@ public class InterfaceTests : SceneTest
         MoveTo(540, 0, 0);
         MoveTo(400, -100, -1280);
         MoveTo(300, -100, -1280);
-        MoveTo(400, 0, 0);
+        Input.mousePosition = new Vector3(400, 0, 0);
+        Frames(1);
+        MoveTo(500, 0, 0);
         swipe.OnPointerUp(new PointerEventData());
         MoveTo(0, 0, 0);
 
