@@ -19,14 +19,14 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
 
     bool InProcess;
-    Vector3 previos;
-    int CurrenPage;
+    Vector3 previous;
+    int CurrentPage;
     Vector2[] Positions;
 
     void Start()
     {
         // Starts on the middle page, whose offset is 0.
-        CurrenPage = 1;
+        CurrentPage = 1;
 
         Positions = new Vector2[3];
 
@@ -34,7 +34,7 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         Positions[1] = new Vector2(0, 0);
         Positions[2] = new Vector2(1280, 0);
 
-        SetActiveMarker(CurrenPage);
+        SetActiveMarker(CurrentPage);
 
     }
 
@@ -52,22 +52,22 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     public void ShowInfo()
     {
         Next(0);
-        SetActiveMarker(CurrenPage);
+        SetActiveMarker(CurrentPage);
     }
 
 
     public void ShowDownload()
     {
         Next(2);
-        SetActiveMarker(CurrenPage);
+        SetActiveMarker(CurrentPage);
     }
 
     void Next(int next)
     {
-        if (next != CurrenPage)
+        if (next != CurrentPage)
         {
-            CurrenPage = next;
-            SetActiveMarker(CurrenPage);
+            CurrentPage = next;
+            SetActiveMarker(CurrentPage);
             InProcess = true;
         }
     }
@@ -78,10 +78,10 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         if (swipe && InProcess == false)
         {
 
-            float off = previos.x - Input.mousePosition.x;
-            int next = CurrenPage;
+            float off = previous.x - Input.mousePosition.x;
+            int next = CurrentPage;
 
-            // Swiping more than 50 px to the right moves to the lower page index; the position is
+            // Swiping more than 50 px to the left moves to the lower page index; the position is
             // re-based every frame while the pointer is held.
             if (off > 50)
             {
@@ -99,17 +99,17 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
         }
 
-        previos = Input.mousePosition;
+        previous = Input.mousePosition;
 
         if (InProcess)
         {
             // An exponential ease; it stops and snaps once within 5 units, because the lerp never
             // reaches the target exactly.
-            Pages.anchoredPosition = Vector2.Lerp(Pages.anchoredPosition, Positions[CurrenPage], Time.deltaTime * 8);
+            Pages.anchoredPosition = Vector2.Lerp(Pages.anchoredPosition, Positions[CurrentPage], Time.deltaTime * 8);
 
-            if (Mathf.Abs(Pages.anchoredPosition.x - Positions[CurrenPage].x) < 5)
+            if (Mathf.Abs(Pages.anchoredPosition.x - Positions[CurrentPage].x) < 5)
             {
-                Pages.anchoredPosition = Positions[CurrenPage];
+                Pages.anchoredPosition = Positions[CurrentPage];
                 InProcess = false;
             }
 
@@ -123,7 +123,7 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     public void OnPointerDown(PointerEventData eventData)
     {
         swipe = true;
-        previos = Input.mousePosition;
+        previous = Input.mousePosition;
 
     }
 
