@@ -16,7 +16,6 @@ public class MenuFloor : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
     RectTransform thisRect;
 
     Vector2 position;
-    Vector2 StartPos;
     float size;
 
     /// <summary>
@@ -24,7 +23,7 @@ public class MenuFloor : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
     /// </summary>
     int maxFloor = 12;
 
-    public static UnityEngine.Events.UnityAction<int> onSelect;
+    public static UnityAction<int> onSelect;
 
     void Start()
     {
@@ -70,7 +69,7 @@ public class MenuFloor : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
         Vector2 newPos = thisRect.anchoredPosition;
         // Snaps to the nearest step; for example a size of 40 and y 130 gives step 3.
         int num =  Mathf.RoundToInt(newPos.y / size);
-        StartCoroutine(Dotyagka(num));
+        StartCoroutine(SnapTo(num));
 
 	   
             // The floor index is counted from the top, so dragging to the top (num = maxFloor)
@@ -80,7 +79,7 @@ public class MenuFloor : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
           
     }
 
-    IEnumerator Dotyagka(int number)
+    IEnumerator SnapTo(int number)
     {
         Vector2 start = thisRect.anchoredPosition;
         Vector2 finish = start;
