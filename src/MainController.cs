@@ -20,7 +20,7 @@ public class MainController : MonoBehaviour
     /// <summary>
     /// Broadcast to FloorController and MenuFloor; it is not invoked anywhere in this class.
     /// </summary>
-    public static UnityEngine.Events.UnityAction onReset;
+    public static UnityAction onReset;
 
     [Space(20)]
     public string txtSupportMail;
@@ -49,7 +49,7 @@ public class MainController : MonoBehaviour
     /// Returns false while any photo gallery is open, so Escape closes the gallery instead of
     /// leaving the app.
     /// </summary>
-    private bool CheckGaleries()
+    private bool CheckGalleries()
     {
         if (_ShowGalleries == null || _ShowGalleries.Length == 0)
             return true;
@@ -67,25 +67,25 @@ public class MainController : MonoBehaviour
     void AddBackButton()
     {
 
-        //add back buttun
-        GameObject bacbutton = Resources.Load("BackFromAppButton") as GameObject;
-        if (bacbutton != null)
+        // add back button
+        GameObject prefab = Resources.Load("BackFromAppButton") as GameObject;
+        if (prefab != null)
         {
-            GameObject add = GameObject.Instantiate(bacbutton) as GameObject;
+            GameObject backButton = GameObject.Instantiate(prefab) as GameObject;
 
-            if (add != null)
+            if (backButton != null)
             {
 
                 // The button is parented to the canvas first, then moved under "Menu" when that
                 // object exists.
-                add.transform.SetParent(MainCanvas.transform);
-                add.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-                var pa = GameObject.Find("Menu");
-                if (pa)
+                backButton.transform.SetParent(MainCanvas.transform);
+                backButton.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+                var menu = GameObject.Find("Menu");
+                if (menu)
                 {
-                    add.transform.SetParent(pa.transform);
+                    backButton.transform.SetParent(menu.transform);
                 }
-                add.transform.SetAsLastSibling();
+                backButton.transform.SetAsLastSibling();
             }
             else
                 Debug.Log("No back button prefab finded");
@@ -123,7 +123,7 @@ public class MainController : MonoBehaviour
             }
             else
             {
-                if (CheckGaleries())
+                if (CheckGalleries())
                 {
                     if (StaticData.BackFromAppCallBack != null)
                     {
