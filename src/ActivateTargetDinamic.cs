@@ -82,17 +82,17 @@ public class ActivateTargetDinamic : MonoBehaviour
         }
 
         // get all new targets
-        var searchlist = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
+        var trackables = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
 
-        //get player object from scene
-        GameObject player = GameObject.Find("ImageTarget");
+        // get the image target object from the scene
+        GameObject imageTarget = GameObject.Find("ImageTarget");
 
 
 
-        //destro all old componean\te
-        foreach (Component comp in player.GetComponents<Component>())
+        // destroy all old components
+        foreach (Component comp in imageTarget.GetComponents<Component>())
         {
-            // Make sure what you delete  eventhandler and turnoff behavior
+            // Make sure to delete the event handler and the turn-off behaviour
             if (!(comp is Transform))
             {
                 // Strips every component except Transform, because a GameObject cannot exist
@@ -105,24 +105,24 @@ public class ActivateTargetDinamic : MonoBehaviour
 
 
         // Re-attach all children
-        foreach (TrackableBehaviour child in searchlist)
+        foreach (TrackableBehaviour trackable in trackables)
         {
             // Trackables created from a loaded dataset carry this default name, which tells them
             // apart from targets already placed in the scene.
-            if (child.name == "New Game Object")
+            if (trackable.name == "New Game Object")
             {
-                child.gameObject.name = "DynamicImageTarget-" + child.TrackableName;
-                child.gameObject.AddComponent<DefaultTrackableEventHandler>();
-                child.gameObject.AddComponent<TurnOffBehaviour>();
+                trackable.gameObject.name = "DynamicImageTarget-" + trackable.TrackableName;
+                trackable.gameObject.AddComponent<DefaultTrackableEventHandler>();
+                trackable.gameObject.AddComponent<TurnOffBehaviour>();
 
 
 
 
-                // move all targer
-                child.transform.position = player.transform.position;
-                // The player becomes a child of every matching trackable in turn, so with several
-                // new targets it ends up under the last one.
-                player.transform.SetParent(child.transform);
+                // move the target
+                trackable.transform.position = imageTarget.transform.position;
+                // The image target becomes a child of every matching trackable in turn, so with
+                // several new targets it ends up under the last one.
+                imageTarget.transform.SetParent(trackable.transform);
 
             }
         }
