@@ -16,7 +16,7 @@ public class FitScroll : MonoBehaviour
     {
         float height = 0;
 
-        // get height from all childs element
+        // sum the heights of all child elements
         for (int i = 0; i < transform.childCount; i++)
         {
 
@@ -25,7 +25,7 @@ public class FitScroll : MonoBehaviour
 
         }
 
-        //resize scroll to fix side parent size
+        // resize the scroll to fit the parent size
         thisRect = transform as RectTransform;
 
         Vector2 val = thisRect.sizeDelta;

@@ -23,7 +23,7 @@ public class TakeScreenShot : MonoBehaviour
         // Continues numbering across sessions; a missing key returns 0.
         ScreenID = PlayerPrefs.GetInt("ScreenCount");
         thisBut = GetComponent<Button>();
-        thisBut.onClick.AddListener(() => TakeScreen());
+        thisBut.onClick.AddListener(TakeScreen);
 
 
     }
